@@ -43,19 +43,15 @@ public static class Host
         };
     }
 
-    /// <summary>
-    /// Sets a serialized field, as the engine does when it loads an object.
-    /// </summary>
+    // Sets a serialized field, as the engine does when it loads an object.
     public static T Set<T>(T target, string field, object value)
     {
         typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
         return target;
     }
 
-    public static object Get(object target, string field)
-    {
-        return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-    }
+    public static object Get(object target, string field) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 
     public static GameObject Make(string name, GameObject parent = null)
     {
@@ -77,9 +73,7 @@ public static class Host
         }
     }
 
-    /// <summary>
-    /// Loads the category menu, picks the animal with its button and lets the puzzle scene load.
-    /// </summary>
+    // Loads the category menu, picks the animal with its button and lets the puzzle scene load.
     public static AnimalIndex Pick(int index)
     {
         SceneManager.LoadScene(Menu);
@@ -99,14 +93,9 @@ public static class Host
         return Enumerable.Range(0, box.childCount).Select(i => box.GetChild(i).GetComponent<PuzzlePieces>()).ToArray();
     }
 
-    public static Vector3 TargetOf(PuzzlePieces piece)
-    {
-        return ((Collider2D)Get(piece, "target")).transform.position;
-    }
+    public static Vector3 TargetOf(PuzzlePieces piece) => ((Collider2D)Get(piece, "target")).transform.position;
 
-    /// <summary>
-    /// The pointer goes down on the piece, moves to the point and lets go.
-    /// </summary>
+    // The pointer goes down on the piece, moves to the point and lets go.
     public static void Drag(PuzzlePieces piece, Vector3 to)
     {
         Input.mousePosition = piece.transform.position;

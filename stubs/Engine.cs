@@ -1,6 +1,6 @@
-// Stands in for the Unity engine, which is not on these machines: the frame loop in game time,
-// coroutines, trigger contacts, input, settings, assets, scenes and the components the scripts use.
-// Sound, particles, animation and links are only recorded, so that they can be read back.
+// Stands in for the Unity engine, which is not on these machines: frames in game time, coroutines,
+// trigger contacts, input, settings, assets, scenes and the components the scripts use. Sounds,
+// particles, animations, links and quitting are only recorded, to be read back.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,9 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// The host's part of the engine: each call of Frame runs one frame of deltaTime seconds.
-    /// </summary>
+    // The host's call: each Frame runs one frame of deltaTime seconds of game time.
     public static class Engine
     {
         private static readonly List<Coroutine> routines = new List<Coroutine>();
@@ -18,7 +16,6 @@ namespace UnityEngine
 
         public static void Frame(float deltaTime = 0.02f)
         {
-            Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             Time.frameCount++;
 
@@ -71,10 +68,8 @@ namespace UnityEngine
             Input.keysDown.Clear();
         }
 
-        private static List<Behaviour> Live()
-        {
-            return GameObject.All().SelectMany(g => g.components.OfType<Behaviour>()).Where(b => b.enabled).ToList();
-        }
+        private static List<Behaviour> Live() =>
+            GameObject.All().SelectMany(g => g.components.OfType<Behaviour>()).Where(b => b.enabled).ToList();
 
         internal static Coroutine Step(Coroutine routine)
         {
@@ -92,7 +87,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float time;
-        public static float deltaTime;
         public static int frameCount;
     }
 
@@ -105,99 +99,61 @@ namespace UnityEngine
     {
         public static Vector3 mousePosition;
 
-        /// <summary>
-        /// The keys the host presses for the next frame.
-        /// </summary>
+        // The keys the host presses for the next frame.
         public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return keysDown.Contains(key);
-        }
+        public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
     }
 
     public record struct Vector2(float x, float y);
 
     public record struct Vector3(float x, float y, float z)
     {
-        public static float Distance(Vector3 a, Vector3 b)
-        {
-            return MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
-        }
+        public static float Distance(Vector3 a, Vector3 b) =>
+            MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
 
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Math.Clamp(t, 0, 1);
-            return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        }
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) =>
+            new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
     }
 
     public static class Random
     {
         private static System.Random random = new System.Random();
 
-        public static void InitState(int seed)
-        {
-            random = new System.Random(seed);
-        }
+        public static void InitState(int seed) => random = new System.Random(seed);
 
-        public static int Range(int minInclusive, int maxExclusive)
-        {
-            return random.Next(minInclusive, maxExclusive);
-        }
+        public static int Range(int minInclusive, int maxExclusive) => random.Next(minInclusive, maxExclusive);
     }
 
     public static class PlayerPrefs
     {
         private static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
-        public static bool HasKey(string key)
-        {
-            return values.ContainsKey(key);
-        }
+        public static bool HasKey(string key) => values.ContainsKey(key);
 
-        public static int GetInt(string key)
-        {
-            return values.GetValueOrDefault(key) is int value ? value : 0;
-        }
+        public static int GetInt(string key) => values.GetValueOrDefault(key) is int value ? value : 0;
 
-        public static void SetInt(string key, int value)
-        {
-            values[key] = value;
-        }
+        public static void SetInt(string key, int value) => values[key] = value;
 
-        public static string GetString(string key)
-        {
-            return values.GetValueOrDefault(key) as string ?? "";
-        }
+        public static string GetString(string key) => values.GetValueOrDefault(key) as string ?? "";
 
-        public static void SetString(string key, string value)
-        {
-            values[key] = value;
-        }
+        public static void SetString(string key, string value) => values[key] = value;
 
-        public static void DeleteAll()
-        {
-            values.Clear();
-        }
+        public static void DeleteAll() => values.Clear();
     }
 
     public static class Resources
     {
         private static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
-        /// <summary>
-        /// Registers an asset the host built, such as a prefab; a prefab leaves the scene.
-        /// </summary>
+        // Registers an asset the host built; a prefab leaves the scene.
         public static void Add(string path, Object asset)
         {
             assets[path] = asset;
             (asset as GameObject)?.transform.Detach();
         }
 
-        /// <summary>
-        /// A registered asset, or the sprite of the PNG at that path in the build's Resources folder.
-        /// </summary>
+        // A registered asset, or the sprite of the PNG at that path in the build's Resources folder.
         public static Object Load(string path)
         {
             if (!assets.ContainsKey(path) && File.Exists(Path.Combine(AppContext.BaseDirectory, "Resources", path + ".png")))
@@ -208,10 +164,7 @@ namespace UnityEngine
             return assets.GetValueOrDefault(path);
         }
 
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path) as T;
-        }
+        public static T Load<T>(string path) where T : Object => Load(path) as T;
 
         public static void UnloadUnusedAssets()
         {
@@ -236,15 +189,9 @@ namespace UnityEngine
         public static string openedURL;
         public static bool quit;
 
-        public static void OpenURL(string url)
-        {
-            openedURL = url;
-        }
+        public static void OpenURL(string url) => openedURL = url;
 
-        public static void Quit()
-        {
-            quit = true;
-        }
+        public static void Quit() => quit = true;
     }
 
     public class AudioSource : Behaviour
@@ -252,53 +199,36 @@ namespace UnityEngine
         public AudioClip clip;
         public int played;
 
-        public void Play()
-        {
-            played++;
-        }
+        public void Play() => played++;
     }
 
     public class Animator : Behaviour
     {
         public string state;
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
-        {
-            state = stateName;
-        }
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0) => state = stateName;
     }
 
     public class ParticleSystem : Component
     {
         public int played;
 
-        public void Play()
-        {
-            played++;
-        }
+        public void Play() => played++;
     }
 
     public class Camera : Behaviour
     {
         public static Camera main => GameObject.All().Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return position;
-        }
+        public Vector3 ScreenToWorldPoint(Vector3 position) => position;
     }
 
     public class Rigidbody2D : Component
     {
-        public void MovePosition(Vector2 position)
-        {
-            transform.position = new Vector3(position.x, position.y, transform.position.z);
-        }
+        public void MovePosition(Vector2 position) => transform.position = new Vector3(position.x, position.y, transform.position.z);
     }
 
-    /// <summary>
-    /// A box of the given size around its transform's position.
-    /// </summary>
+    // A box of the given size around its transform's position.
     public class Collider2D : Behaviour
     {
         public Vector2 size = new Vector2(1, 1);
@@ -344,15 +274,10 @@ namespace UnityEngine.SceneManagement
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
-        public static Scene GetActiveScene()
-        {
-            return active;
-        }
+        public static Scene GetActiveScene() => active;
 
-        /// <summary>
-        /// Removes every object that DontDestroyOnLoad does not keep; the host's sceneLoaded
-        /// handler then puts in the new scene's objects.
-        /// </summary>
+        // Removes every object that DontDestroyOnLoad does not keep; the host's sceneLoaded handler
+        // then puts in the new scene's objects.
         public static void LoadScene(string sceneName)
         {
             Transform.roots.RemoveAll(t => !t.gameObject.keep);

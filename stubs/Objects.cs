@@ -1,5 +1,5 @@
 // Stands in for the Unity engine, which is not on these machines: objects, components and the
-// hierarchy of the loaded scene, with the lifecycle calls the engine makes. Nothing is drawn.
+// hierarchy of the loaded scene, with the lifecycle calls the engine makes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,10 +16,8 @@ namespace UnityEngine
     {
         public string name;
 
-        /// <summary>
-        /// Clones the hierarchy with its components and their fields; references into the original
-        /// point at the clone's own objects. Awake and OnEnable then run on the clone.
-        /// </summary>
+        // Clones the hierarchy with its components and their fields; references into the original
+        // point at the clone's own objects.
         public static Object Instantiate(Object original, Transform parent)
         {
             var map = new Dictionary<object, object>();
@@ -43,15 +41,9 @@ namespace UnityEngine
             return copy;
         }
 
-        public static void Destroy(Object obj)
-        {
-            (obj as GameObject)?.transform.Detach();
-        }
+        public static void Destroy(Object obj) => (obj as GameObject)?.transform.Detach();
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            ((GameObject)target).keep = true;
-        }
+        public static void DontDestroyOnLoad(Object target) => ((GameObject)target).keep = true;
     }
 
     public class GameObject : Object
@@ -74,23 +66,14 @@ namespace UnityEngine
             ? transform.parent.gameObject.activeInHierarchy
             : Transform.roots.Contains(transform));
 
-        /// <summary>
-        /// Only objects active in the hierarchy of the loaded scene are found.
-        /// </summary>
-        public static GameObject Find(string name)
-        {
-            return All().FirstOrDefault(g => g.name == name);
-        }
+        // Only objects active in the hierarchy of the loaded scene are found.
+        public static GameObject Find(string name) => All().FirstOrDefault(g => g.name == name);
 
-        internal static IEnumerable<GameObject> All()
-        {
-            return Transform.roots.ToList().SelectMany(t => t.gameObject.Tree()).Where(g => g.activeInHierarchy);
-        }
+        internal static IEnumerable<GameObject> All() =>
+            Transform.roots.ToList().SelectMany(t => t.gameObject.Tree()).Where(g => g.activeInHierarchy);
 
-        internal IEnumerable<GameObject> Tree()
-        {
-            return transform.children.ToList().SelectMany(c => c.gameObject.Tree()).Prepend(this);
-        }
+        internal IEnumerable<GameObject> Tree() =>
+            transform.children.ToList().SelectMany(c => c.gameObject.Tree()).Prepend(this);
 
         public T AddComponent<T>() where T : Component, new()
         {
@@ -106,10 +89,7 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>()
-        {
-            return components.OfType<T>().FirstOrDefault();
-        }
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
         public void SetActive(bool value)
         {
@@ -168,23 +148,15 @@ namespace UnityEngine
 
         public Transform transform => gameObject.transform;
 
-        public T GetComponent<T>()
-        {
-            return gameObject.GetComponent<T>();
-        }
+        public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        public T[] GetComponents<T>()
-        {
-            return gameObject.components.OfType<T>().ToArray();
-        }
+        public T[] GetComponents<T>() => gameObject.components.OfType<T>().ToArray();
 
         public T GetComponentInParent<T>()
         {
             for (var t = transform; t != null; t = t.parent)
             {
-                var component = t.GetComponent<T>();
-
-                if (component != null)
+                if (t.GetComponent<T>() is T component)
                 {
                     return component;
                 }
@@ -207,10 +179,7 @@ namespace UnityEngine
 
         private List<Transform> siblings => parent != null ? parent.children : roots;
 
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
+        public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform newParent)
         {
@@ -249,14 +218,9 @@ namespace UnityEngine
             get => on;
             set
             {
-                if (on != value)
+                if (on != value && (on = value))
                 {
-                    on = value;
-
-                    if (value)
-                    {
-                        Wake();
-                    }
+                    Wake();
                 }
             }
         }
@@ -280,22 +244,15 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// Calls the message method of that name, private ones included, as the engine does.
-        /// </summary>
-        internal void Send(string message, params object[] arguments)
-        {
+        // Messages are found by name, private methods included, as the engine finds them.
+        internal void Send(string message, params object[] arguments) =>
             GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 ?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, arguments, null);
-        }
     }
 
     public class MonoBehaviour : Behaviour
     {
-        public Coroutine StartCoroutine(IEnumerator routine)
-        {
-            return Engine.Step(new Coroutine { owner = this, routine = routine });
-        }
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.Step(new Coroutine { owner = this, routine = routine });
     }
 
     public class Coroutine

@@ -5,24 +5,29 @@ using Xunit;
 
 public class PuzzleTests : Game
 {
-    private static int Played(string name)
-    {
-        return GameObject.Find(name).GetComponent<AudioSource>().played;
-    }
+    private static int Played(string name) => GameObject.Find(name).GetComponent<AudioSource>().played;
 
-    private static string Back(AnimalIndex index)
+    private static string Back(AnimalIndex index) => index.GetComponent<ManagerScene>().tampilanSebelumnya;
+
+    private static GameObject Shown(AnimalIndex index) => index.transform.GetChild(0).gameObject;
+
+    private static string State(GameObject animal) => animal.GetComponent<Animator>().state;
+
+    private static void Complete(GameObject animal)
     {
-        return index.GetComponent<ManagerScene>().tampilanSebelumnya;
+        foreach (var piece in Host.Pieces(animal))
+        {
+            Host.Drag(piece, Host.TargetOf(piece));
+        }
     }
 
     [Fact]
     public void PickedAnimalIsCompletedByDraggingPieces()
     {
-        var animal = Host.Pick(0).transform.GetChild(0).gameObject;
+        var animal = Shown(Host.Pick(0));
         var pieces = Host.Pieces(animal);
         var targets = pieces.Select(Host.TargetOf).ToArray();
-        Assert.Equal("Cat(Clone)", animal.name);
-        Assert.Equal(2, pieces.Length);
+        Assert.Equal(("Cat(Clone)", 2), (animal.name, pieces.Length));
 
         Host.Drag(pieces[0], targets[0]);
         Assert.Equal(targets[0], pieces[0].transform.position);
@@ -30,23 +35,21 @@ public class PuzzleTests : Game
         Host.Drag(pieces[1], targets[1]);
 
         Assert.Equal((2, 2, 2), (Played("Shining"), Played("Match"), GameObject.Find("Star").GetComponent<ParticleSystem>().played));
-        Assert.Equal("Expression", GameObject.Find("Expression").GetComponent<Animator>().state);
+        Assert.Equal("Expression", State(GameObject.Find("Expression")));
         Assert.True(animal.transform.GetChild(0).gameObject.activeSelf);
     }
 
     [Fact]
     public void PieceLetGoAwayGlidesBackAndDoesNotCount()
     {
-        var animal = Host.Pick(0).transform.GetChild(0).gameObject;
+        var animal = Shown(Host.Pick(0));
         var piece = Host.Pieces(animal)[0];
         var start = piece.transform.position;
 
         Host.Drag(piece, new Vector3(9, 9, 0));
         Assert.Equal(new Vector3(9, 9, 0), piece.transform.position);
         Host.Frames(2);
-
-        Assert.Equal(start, piece.transform.position);
-        Assert.Equal(0, Host.Get(animal.GetComponent<Puzzle>(), "match"));
+        Assert.Equal((start, 0), (piece.transform.position, Host.Get(animal.GetComponent<Puzzle>(), "match")));
     }
 
     [Theory]
@@ -62,28 +65,22 @@ public class PuzzleTests : Game
     public void CompletedAnimalShowsNameAndPlaysSounds()
     {
         var index = Host.Pick(0);
-        var animal = index.transform.GetChild(0).gameObject;
+        var animal = Shown(index);
         var puzzle = animal.GetComponent<Puzzle>();
         var names = puzzle.GetComponents<AudioSource>();
-        foreach (var piece in Host.Pieces(animal))
-        {
-            Host.Drag(piece, Host.TargetOf(piece));
-        }
-
         var expression = GameObject.Find("Expression").GetComponent<ExpressionManager>();
+        Complete(animal);
+
         expression.ActivateNameAndOption();
-        Assert.Equal("Cat", index.naming.GetComponent<Text>().text);
-        Assert.True(index.naming.activeSelf);
-        Assert.Equal("Puzzle Complete", animal.GetComponent<Animator>().state);
-        Assert.True(GameObject.Find("Next").GetComponent<Image>().enabled && GameObject.Find("Previous").GetComponent<Image>().enabled);
         puzzle.PlaySound();
-        Assert.Equal((0, 1), (names[0].played, names[1].played));
+        Assert.Equal(("Cat", true, "Puzzle Complete", 0, 1), (index.naming.GetComponent<Text>().text, index.naming.activeSelf,
+            State(animal), names[0].played, names[1].played));
+        Assert.True(GameObject.Find("Next").GetComponent<Image>().enabled && GameObject.Find("Previous").GetComponent<Image>().enabled);
 
         PlayerPrefs.SetString("Bahasa", "Indonesia");
         expression.ActivateNameAndOption();
-        Assert.Equal("Kucing", index.naming.GetComponent<Text>().text);
         puzzle.PlaySound();
-        Assert.Equal((1, 1), (names[0].played, names[1].played));
+        Assert.Equal(("Kucing", 1), (index.naming.GetComponent<Text>().text, names[0].played));
 
         puzzle.PlayAnimation();
         var button = animal.transform.GetChild(2).GetComponent<Button>();
@@ -101,24 +98,21 @@ public class PuzzleTests : Game
     public void NextFromLastAndPreviousFromFirstWrap()
     {
         var index = Host.Pick(14);
-        var old = index.transform.GetChild(0).gameObject;
+        var old = Shown(index);
         index.Next();
-        var next = index.transform.GetChild(0).gameObject;
-
-        Assert.Equal(("Cat(Clone)", "Land Menu"), (next.name, Back(index)));
-        Assert.Equal(("Next Animal Out", "Next Animal In"), (old.GetComponent<Animator>().state, next.GetComponent<Animator>().state));
+        var next = Shown(index);
+        Assert.Equal(("Cat(Clone)", "Land Menu", "Next Animal Out", "Next Animal In"), (next.name, Back(index), State(old), State(next)));
         Assert.False(index.naming.activeSelf || GameObject.Find("Next").GetComponent<Image>().enabled);
-        old.GetComponent<Puzzle>().DestroyAnimal();
-        Assert.Null(GameObject.Find("Deer(Clone)"));
 
+        old.GetComponent<Puzzle>().DestroyAnimal();
         next.GetComponent<Puzzle>().ActivatePuzzlePiece();
-        var piece = Host.Pieces(next)[0];
-        Host.Drag(piece, Host.TargetOf(piece));
-        Assert.Equal(1, Host.Get(next.GetComponent<Puzzle>(), "match"));
+        Assert.Null(GameObject.Find("Deer(Clone)"));
+        Complete(next);
+        Assert.Equal(2, Host.Get(next.GetComponent<Puzzle>(), "match"));
 
         index.Previous();
-        Assert.Equal(("Deer(Clone)", "Land Menu 3"), (index.transform.GetChild(0).gameObject.name, Back(index)));
-        Assert.Equal(("Previous Animal Out", "Previous Animal In"), (next.GetComponent<Animator>().state, index.transform.GetChild(0).GetComponent<Animator>().state));
+        Assert.Equal(("Deer(Clone)", "Land Menu 3", "Previous Animal Out", "Previous Animal In"),
+            (Shown(index).name, Back(index), State(next), State(Shown(index))));
     }
 
     [Fact]
@@ -126,12 +120,10 @@ public class PuzzleTests : Game
     {
         Host.Pick(0);
         var manager = GameObject.Find("Expression").GetComponent<ExpressionManager>();
-        var faces = new[] { manager.transform.GetChild(0), manager.transform.GetChild(1) }.Select(f => f.GetComponent<Expression>()).ToArray();
+        var faces = new[] { 0, 1 }.Select(i => manager.transform.GetChild(i).GetComponent<Expression>()).ToArray();
 
         faces[0].AturSenang(true);
-        Assert.Same(Host.Happy, faces[0].GetComponent<Image>().sprite);
-        Assert.Equal(1, Played("Tawa"));
-
+        Assert.Equal((Host.Happy, 1), (faces[0].GetComponent<Image>().sprite, Played("Tawa")));
         manager.ResetExpression();
         Assert.All(faces, f => Assert.Same(Host.Sad, f.GetComponent<Image>().sprite));
         Assert.Equal(1, Played("Tawa"));

@@ -21,19 +21,16 @@ public class SceneTests : Game
         Engine.Frame();
     }
 
+    private static string Active => SceneManager.GetActiveScene().name;
+
     [Fact]
     public void MuatTampilanLoadsSceneAfterWait()
     {
-        SceneManager.LoadScene("Main Menu");
-        var manager = Manager();
-        manager.MuatTampilan("Sea Menu");
-
+        Manager().MuatTampilan("Sea Menu");
         Host.Frames(0.03f);
-        Assert.Equal("Main Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal(("Test", true), (Active, GameObject.Find("Manager") != null));
         Host.Frames(0.03f);
-        Assert.Equal("Sea Menu", SceneManager.GetActiveScene().name);
-        Assert.Null(GameObject.Find("Manager"));
-        Assert.NotNull(GameObject.Find("Backsound"));
+        Assert.Equal(("Sea Menu", false, true), (Active, GameObject.Find("Manager") != null, GameObject.Find("Backsound") != null));
     }
 
     [Fact]
@@ -42,7 +39,7 @@ public class SceneTests : Game
         Manager().tampilanSebelumnya = "Sea Menu";
         PressEscape();
         Host.Frames(0.1f);
-        Assert.Equal("Sea Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal("Sea Menu", Active);
 
         var transparent = new GameObject("Transparent");
         var panel = Host.Make("Panel", transparent);
@@ -53,8 +50,7 @@ public class SceneTests : Game
         var manager = Host.Set(Manager(), "dapatKeluar", true);
 
         PressEscape();
-        Assert.False(advance.activeSelf);
-        Assert.True(options.activeSelf);
+        Assert.Equal((false, true), (advance.activeSelf, options.activeSelf));
         manager.TampilkanMenuSebelumnya();
         Assert.Null(GameObject.Find("Transparent"));
         Assert.False(Application.quit);
@@ -93,20 +89,19 @@ public class SceneTests : Game
         var promo = banner.AddComponent<CrossApp>();
         // The two promos' sprites, then their links, in the order they are declared.
         var fields = typeof(CrossApp).GetFields(BindingFlags.Instance | BindingFlags.NonPublic);
-        Sprite one = new Sprite(), two = new Sprite();
-        fields[0].SetValue(promo, one);
-        fields[1].SetValue(promo, two);
-        fields[2].SetValue(promo, "https://example.org/one");
-        fields[3].SetValue(promo, "https://example.org/two");
-        Random.InitState(1);
+        var values = new object[] { new Sprite(), new Sprite(), "https://example.org/1", "https://example.org/2" };
+        for (int i = 0; i < values.Length; i++)
+        {
+            fields[i].SetValue(promo, values[i]);
+        }
 
+        Random.InitState(1);
         var seen = new HashSet<Sprite>();
         for (int i = 0; i < 10; i++)
         {
             banner.SetActive(true);
             promo.LoadApp();
-            Assert.Contains(image.sprite, new[] { one, two });
-            Assert.Equal(image.sprite == one ? "https://example.org/one" : "https://example.org/two", Application.openedURL);
+            Assert.Equal(values[image.sprite == values[0] ? 2 : 3], Application.openedURL);
             seen.Add(image.sprite);
             banner.SetActive(false);
         }

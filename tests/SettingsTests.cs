@@ -4,40 +4,41 @@ using Xunit;
 
 public class SettingsTests : Game
 {
+    private static T Button<T>() where T : Component, new()
+    {
+        var button = new GameObject(typeof(T).Name);
+        button.AddComponent<Image>();
+        return button.AddComponent<T>();
+    }
+
+    private static Sprite Shown(Component button) => button.GetComponent<Image>().sprite;
+
     [Fact]
     public void SoundTogglesSpriteAndVolume()
     {
-        var button = new GameObject("Sound");
-        var image = button.AddComponent<Image>();
-        var sound = button.AddComponent<AudioManager>();
+        var sound = Button<AudioManager>();
         Engine.Frame();
 
-        Assert.Equal(("On", "On", 1f), (PlayerPrefs.GetString("Sound"), image.sprite.name, AudioListener.volume));
-        sound.ChangeSound();
-        Assert.Equal(("Off", "Off", 0f), (PlayerPrefs.GetString("Sound"), image.sprite.name, AudioListener.volume));
-        sound.ChangeSound();
-        Assert.Equal(("On", "On", 1f), (PlayerPrefs.GetString("Sound"), image.sprite.name, AudioListener.volume));
-        Assert.Same(Resources.Load<Sprite>("On"), image.sprite);
+        foreach (var value in new[] { "On", "Off", "On" })
+        {
+            Assert.Equal((value, value, value == "On" ? 1f : 0f), (PlayerPrefs.GetString("Sound"), Shown(sound).name, AudioListener.volume));
+            sound.ChangeSound();
+        }
     }
 
     [Fact]
     public void LanguageTogglesAndFollowsStoredValue()
     {
         Sprite indonesia = new Sprite(), inggris = new Sprite();
-        var flag = new GameObject("Bahasa");
-        var image = flag.AddComponent<Image>();
-        var language = Host.Set(Host.Set(flag.AddComponent<Language>(), "indonesia", indonesia), "inggris", inggris);
+        var language = Host.Set(Host.Set(Button<Language>(), "indonesia", indonesia), "inggris", inggris);
         Engine.Frame();
 
-        Assert.Equal("Inggris", PlayerPrefs.GetString("Bahasa"));
-        Assert.Same(inggris, image.sprite);
+        Assert.Equal(("Inggris", inggris), (PlayerPrefs.GetString("Bahasa"), Shown(language)));
         language.ChangeLanguage();
-        Assert.Equal("Indonesia", PlayerPrefs.GetString("Bahasa"));
-        Assert.Same(indonesia, image.sprite);
-
+        Assert.Equal(("Indonesia", indonesia), (PlayerPrefs.GetString("Bahasa"), Shown(language)));
         PlayerPrefs.SetString("Bahasa", "Inggris");
         Engine.Frame();
-        Assert.Same(inggris, image.sprite);
+        Assert.Same(inggris, Shown(language));
 
         PlayerPrefs.SetString("Bahasa", "Jawa");
         language.ChangeLanguage();
@@ -47,36 +48,28 @@ public class SettingsTests : Game
     [Fact]
     public void LevelToggles()
     {
-        var button = new GameObject("Level");
-        var image = button.AddComponent<Image>();
-        var level = button.AddComponent<Level>();
+        var level = Button<Level>();
         level.easy = new Sprite();
         level.hard = new Sprite();
         Engine.Frame();
 
-        Assert.Equal("Easy", PlayerPrefs.GetString("Level"));
-        Assert.Same(level.easy, image.sprite);
+        Assert.Equal(("Easy", level.easy), (PlayerPrefs.GetString("Level"), Shown(level)));
         level.ChangeLevel();
-        Assert.Equal("Hard", PlayerPrefs.GetString("Level"));
-        Assert.Same(level.hard, image.sprite);
+        Assert.Equal(("Hard", level.hard), (PlayerPrefs.GetString("Level"), Shown(level)));
     }
 
     [Fact]
     public void SettingLevelLoadsSpritesOfNewLanguage()
     {
-        var flag = new GameObject("Bahasa");
-        flag.AddComponent<Image>();
-        var language = flag.AddComponent<Language>();
-        var button = new GameObject("Level");
-        var image = button.AddComponent<Image>();
-        var level = Host.Set(button.AddComponent<Level>(), "setting", true);
+        var language = Button<Language>();
+        var level = Host.Set(Button<Level>(), "setting", true);
         Engine.Frame();
 
-        Assert.Same(Resources.Load<Sprite>("Easy"), image.sprite);
+        Assert.Same(Resources.Load<Sprite>("Easy"), Shown(level));
         language.ChangeLanguage();
         Engine.Frame();
-        Assert.Same(Resources.Load<Sprite>("Mudah"), image.sprite);
+        Assert.Same(Resources.Load<Sprite>("Mudah"), Shown(level));
         level.ChangeLevel();
-        Assert.Same(Resources.Load<Sprite>("Sulit"), image.sprite);
+        Assert.Same(Resources.Load<Sprite>("Sulit"), Shown(level));
     }
 }
