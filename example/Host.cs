@@ -12,7 +12,7 @@ public static class Host
     public const string Menu = "Land Menu";
     public const string PuzzleScene = "Land Puzzle";
 
-    public static readonly AudioClip Music = new AudioClip { name = "Music" };
+    private static readonly AudioClip music = new AudioClip { name = "Music" };
     public static readonly Sprite Sad = new Sprite { name = "Sedih" };
     public static readonly Sprite Happy = new Sprite { name = "Senang" };
 
@@ -140,7 +140,7 @@ public static class Host
 
     private static void BuildMenu()
     {
-        Make("New Backsound").AddComponent<AudioSource>().clip = Music;
+        Make("New Backsound").AddComponent<AudioSource>().clip = music;
 
         var flag = Make("Bahasa");
         flag.AddComponent<Image>();
@@ -154,7 +154,7 @@ public static class Host
     private static void BuildPuzzle()
     {
         Make("Main Camera").AddComponent<Camera>();
-        Make("New Backsound").AddComponent<AudioSource>().clip = Music;
+        Make("New Backsound").AddComponent<AudioSource>().clip = music;
 
         foreach (var sound in new[] { "Shining", "Match", "Drag", "Tawa" })
         {

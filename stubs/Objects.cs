@@ -218,7 +218,10 @@ namespace UnityEngine
             get => on;
             set
             {
-                if (on != value && (on = value))
+                bool waking = value && !on;
+                on = value;
+
+                if (waking)
                 {
                     Wake();
                 }
