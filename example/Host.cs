@@ -87,6 +87,10 @@ public static class Host
         return GameObject.Find("Puzzle").GetComponent<AnimalIndex>();
     }
 
+    public static int Played(string name) => GameObject.Find(name).GetComponent<AudioSource>().played;
+
+    public static string Back(AnimalIndex index) => index.GetComponent<ManagerScene>().tampilanSebelumnya;
+
     public static PuzzlePieces[] Pieces(GameObject animal)
     {
         var box = animal.transform.GetChild(animal.transform.childCount - 1);

@@ -10,16 +10,14 @@ int pick = args.Length > 0 ? int.Parse(args[0]) : 7;
 var index = Host.Pick(pick);
 var animal = index.transform.GetChild(0).gameObject;
 var puzzle = animal.GetComponent<Puzzle>();
-string Back() => index.GetComponent<ManagerScene>().tampilanSebelumnya;
-int Played(string name) => GameObject.Find(name).GetComponent<AudioSource>().played;
 
-Console.WriteLine($"Picked animal {pick}; scene \"{SceneManager.GetActiveScene().name}\" spawned {animal.name}; Back goes to \"{Back()}\"");
+Console.WriteLine($"Picked animal {pick}; scene \"{SceneManager.GetActiveScene().name}\" spawned {animal.name}; Back goes to \"{Host.Back(index)}\"");
 
 foreach (var piece in Host.Pieces(animal))
 {
     Host.Drag(piece, Host.TargetOf(piece));
     Console.WriteLine($"{piece.gameObject.name} matched at {piece.transform.position}: {Host.Get(puzzle, "match")} of " +
-        $"{Host.Get(puzzle, "totalMaximumMatch")} (Shining {Played("Shining")}, Match {Played("Match")}, " +
+        $"{Host.Get(puzzle, "totalMaximumMatch")} (Shining {Host.Played("Shining")}, Match {Host.Played("Match")}, " +
         $"Star {GameObject.Find("Star").GetComponent<ParticleSystem>().played})");
 }
 
@@ -50,5 +48,5 @@ foreach (var (step, go) in new (string, Action)[] { ("Next", index.Next), ("Prev
     spawned.GetComponent<Puzzle>().ActivatePuzzlePiece();
     Console.WriteLine($"{step}: {old.name} plays \"{old.GetComponent<Animator>().state}\", destroyed: {old.transform.parent == null}; " +
         $"{spawned.name} plays \"{spawned.GetComponent<Animator>().state}\", pieces draggable: " +
-        $"{Host.Pieces(spawned).All(p => p.enabled)}; Back goes to \"{Back()}\"");
+        $"{Host.Pieces(spawned).All(p => p.enabled)}; Back goes to \"{Host.Back(index)}\"");
 }

@@ -5,10 +5,6 @@ using Xunit;
 
 public class PuzzleTests : Game
 {
-    private static int Played(string name) => GameObject.Find(name).GetComponent<AudioSource>().played;
-
-    private static string Back(AnimalIndex index) => index.GetComponent<ManagerScene>().tampilanSebelumnya;
-
     private static GameObject Shown(AnimalIndex index) => index.transform.GetChild(0).gameObject;
 
     private static string State(GameObject animal) => animal.GetComponent<Animator>().state;
@@ -34,7 +30,7 @@ public class PuzzleTests : Game
         Assert.False(animal.transform.GetChild(0).gameObject.activeSelf);
         Host.Drag(pieces[1], targets[1]);
 
-        Assert.Equal((2, 2, 2), (Played("Shining"), Played("Match"), GameObject.Find("Star").GetComponent<ParticleSystem>().played));
+        Assert.Equal((2, 2, 2), (Host.Played("Shining"), Host.Played("Match"), GameObject.Find("Star").GetComponent<ParticleSystem>().played));
         Assert.Equal("Expression", State(GameObject.Find("Expression")));
         Assert.True(animal.transform.GetChild(0).gameObject.activeSelf);
     }
@@ -58,7 +54,7 @@ public class PuzzleTests : Game
     [InlineData(10, "Land Menu 3")]
     public void BackTargetFollowsBand(int pick, string menu)
     {
-        Assert.Equal(menu, Back(Host.Pick(pick)));
+        Assert.Equal(menu, Host.Back(Host.Pick(pick)));
     }
 
     [Fact]
@@ -101,7 +97,7 @@ public class PuzzleTests : Game
         var old = Shown(index);
         index.Next();
         var next = Shown(index);
-        Assert.Equal(("Cat(Clone)", "Land Menu", "Next Animal Out", "Next Animal In"), (next.name, Back(index), State(old), State(next)));
+        Assert.Equal(("Cat(Clone)", "Land Menu", "Next Animal Out", "Next Animal In"), (next.name, Host.Back(index), State(old), State(next)));
         Assert.False(index.naming.activeSelf || GameObject.Find("Next").GetComponent<Image>().enabled);
 
         old.GetComponent<Puzzle>().DestroyAnimal();
@@ -112,7 +108,7 @@ public class PuzzleTests : Game
 
         index.Previous();
         Assert.Equal(("Deer(Clone)", "Land Menu 3", "Previous Animal Out", "Previous Animal In"),
-            (Shown(index).name, Back(index), State(next), State(Shown(index))));
+            (Shown(index).name, Host.Back(index), State(next), State(Shown(index))));
     }
 
     [Fact]
@@ -123,9 +119,9 @@ public class PuzzleTests : Game
         var faces = new[] { 0, 1 }.Select(i => manager.transform.GetChild(i).GetComponent<Expression>()).ToArray();
 
         faces[0].AturSenang(true);
-        Assert.Equal((Host.Happy, 1), (faces[0].GetComponent<Image>().sprite, Played("Tawa")));
+        Assert.Equal((Host.Happy, 1), (faces[0].GetComponent<Image>().sprite, Host.Played("Tawa")));
         manager.ResetExpression();
         Assert.All(faces, f => Assert.Same(Host.Sad, f.GetComponent<Image>().sprite));
-        Assert.Equal(1, Played("Tawa"));
+        Assert.Equal(1, Host.Played("Tawa"));
     }
 }
